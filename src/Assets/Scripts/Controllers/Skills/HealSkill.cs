@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+
+public class HealSkill : Skill {
+	public GunController gun;
+	public HealLeveling[] levelings = new HealLeveling[0];
+	public GameObject effect;
+	public float effectShowTime = 3;
+
+	private float currectTime;
+	private HealLeveling leveling;
+	private float hp;
+
+	#region UnityEvent
+
+	private void Start () {
+		if(gun == null || effect == null || levelings.Length < 1 || levelings[0] == null) {
+			throw new Exception("HealSkill: not all initialize!");
+		}
+		if(leveling == null) {
+			leveling = levelings[0];
+			ApplyLeveling(leveling, StoneItem.Type.None, 0);
+		}
+		effect.SetActive(false);
+	}
+
+	#endregion
+
+	#region Skill
+
+	public override void SetLevel (ShopItem.Type type, ShopItem.Level level, StoneItem.Type stoneType, float generatorEnergy) {
+		foreach(var l in levelings) {
+			if(l.type.Equals(type) && l.level.Equals(level)) {
+				leveling = l;
+				ApplyLeveling(leveling, stoneType, generatorEnergy);
+				break;
+			}
+		}
+		base.SetLevel (type, level, stoneType, generatorEnergy);
+	}
+
+	protected override void OnUpdate () {
+		base.OnUpdate ();
+		if(effect.activeSelf) {
+			currectTime += Time.deltaTime;
+			if(currectTime >= effectShowTime) {
+				effect.SetActive(false);
+				currectTime = 0;
+			}
+		}
+	}
+
+	protected override void OnUse () {
+		base.OnUse ();
+		gun.AddHP(hp);
+		effect.SetActive(true);
+	}
+
+	#endregion
+
+	private void ApplyLeveling(HealLeveling leveling, StoneItem.Type stoneType, float generatorEnergy) {
+		float koeff = (float)generatorEnergy / 100;
+		if(koeff < 1) {
+			koeff = 1;
+		}
+		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
+		hp = (float)leveling.hp * (koeff + stoneKoeff);
+		reloadTime = (float)leveling.reloadTime / (koeff + stoneKoeff);
+		cost = (float)leveling.cost;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ShootMark : MonoBehaviour
+{
+    public Weapon[] weapons { get; set; }
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

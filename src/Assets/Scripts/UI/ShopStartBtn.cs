@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ShopStartBtn : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnClick()
+    {
+        Application.LoadLevel("Missions");
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System;
+
+public class ExitBtn : MonoBehaviour 
+{
+	public PauseController pauseController;
+
+	void Start () 
+	{
+		if (pauseController == null)
+		{
+			throw new Exception("ExitBtn: not all initialize!");
+		}
+	}
+	
+	void Update () 
+	{
+	}
+
+	void OnClick()
+	{
+		pauseController.UnPauseGame ();
+		PlayerData.backToShow = true;
+		Debug.Log (PlayerData.backToShow);
+		Application.LoadLevel ("Loading");
+	}
+}
