@@ -1,0 +1,4 @@
+public class ReloadLeveling : Leveling {
+	public float reloadTime;
+	public float cost;
+}
