@@ -74,5 +74,8 @@ public class GameLogic : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(0.1f);
+		foreach (var go in mapBGParts) {
+			go.SetActive(true);
+		}
 	}
 }
