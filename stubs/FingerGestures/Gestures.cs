@@ -3,7 +3,7 @@
 using UnityEngine;
 
 public enum ContinuousGesturePhase {
-	None, Started, Updated, Ended
+	Started, Updated, Ended
 }
 
 public class FingerGestures {

@@ -16,7 +16,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0, Escape = 27
+		Escape = 27
 	}
 
 	public static class Input {

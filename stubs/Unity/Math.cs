@@ -96,10 +96,6 @@ namespace UnityEngine {
 			float distance = delta.magnitude;
 			return distance <= maxDistanceDelta || distance == 0 ? target : current + delta / distance * maxDistanceDelta;
 		}
-
-		public override string ToString() {
-			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
 	}
 
 	public struct Vector4 {

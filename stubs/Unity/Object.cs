@@ -138,9 +138,6 @@ namespace UnityEngine {
 			get { return !transform.root.gameObject.isPrefab; }
 		}
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name) {
 			this.name = name;
 			activeSelf = true;
