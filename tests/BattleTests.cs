@@ -103,7 +103,15 @@ public class BattleTests : SceneTest
 	[Fact]
 	public void ShopLevelStoneAndEnergySetTheWeaponAndEmptyAmmoReloads()
 	{
-		PlayerData.SetAbilityState(ShopItem.Type.MachineGun1, ShopItem.Level.Level2, ShopItem.State.Active);
+		// the shop's default level becomes the active one when the player opens the shop
+		var shopItem = Wired<ShopItem>();
+		shopItem.item = Leveling<Leveling>(ShopItem.Type.MachineGun1, ShopItem.Level.Level2);
+		shopItem.isDefault = true;
+		shopItem.allItemsInType = Add<ShopItemGroup>();
+		shopItem.allItemsInType.items = new[] { shopItem };
+		shopItem.shopPanel = Add<ShopPanelController>();
+		PlayerLoop.Frame();
+		Application.LoadLevel("Missions");
 		PlayerData.SetAbilityStone(ShopItem.Type.MachineGun1, StoneItem.Type.Red);
 		PlayerData.SetGeneratorEnergy(150);
 		animator = Wired<GunAnimator>();

@@ -62,6 +62,7 @@ public class ShopItem : MonoBehaviour
         if (isDefault && !allItemsInType.HasActive())
         {
             state = State.Active;
+            PlayerData.SetAbilityState(type, level, state);
         }
         else
         {
