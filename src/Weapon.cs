@@ -59,7 +59,7 @@ public class Weapon : MonoBehaviour
 
 	public bool CanUse()
 	{
-		return isActive && !isReload && ammo > preparedCount && CanActivate();
+		return isActive && !isReload && ammo > preparedCount && cost * (preparedCount + 1) <= PlayerData.money;
 	}
 
 	// holds one shot for a mark

@@ -86,6 +86,19 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
+	public void MarksHoldNoMoreShotsThanTheMoneyPaysFor()
+	{
+		Battle(3);
+		PlayerData.money = 7;
+		Tap(shooting, 2, 3);
+		Tap(shooting, 4, 5);
+		Tap(shooting, 6, 5);
+		Assert.Equal(2, Object.FindObjectsOfType<ShootMark>().Length);
+		RunUntil(() => weapon.ammo == 1);
+		Assert.Equal(1, PlayerData.money);
+	}
+
+	[Fact]
 	public void DragSetsMarksAlongItsPathBehindATrail()
 	{
 		Battle(0);
