@@ -469,6 +469,8 @@ public class BattleTests : SceneTest
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Shown(shooting));
 		Assert.True(Shown(pause.pausePanel));
+		Tap(shooting, 2, 3);
+		Assert.Empty(Object.FindObjectsOfType<ShootMark>());
 		Click(pauseButton);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Shown(shooting));

@@ -12,7 +12,7 @@ namespace UnityEngine {
 	public class Object {
 		internal bool destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		// As in Unity, a destroyed object compares equal to null.
 		public static bool operator ==(Object a, Object b) {
@@ -203,7 +203,7 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			bool received = false;
 			foreach (var b in components.OfType<MonoBehaviour>().ToList()) {
-				received |= b.Call(methodName, value);
+				received |= activeInHierarchy && b.Call(methodName, value);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -213,6 +213,11 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
+
+		public override string name {
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 
 		public Transform transform {
 			get { return gameObject.transform; }
