@@ -140,7 +140,7 @@ static class Program
 		}
 		PlayerLoop.Frame(step);
 
-		var medal = new[] { win.goldMark, win.silverMark, win.metalMark }.FirstOrDefault(m => m.gameObject.activeSelf);
+		var medal = new[] { win.goldMark, win.silverMark, win.metalMark }.FirstOrDefault(m => win.gameObject.activeSelf && m.gameObject.activeSelf);
 		Console.WriteLine(win.gameObject.activeSelf ? "Mission complete" : "Mission failed");
 		Console.WriteLine("killed " + win.killed.text + "  spent " + win.spent.text + "  earned " + win.earned.text
 			+ "  bonus " + win.bonus.text + "  medal " + (medal == null ? "none" : medal.name));
