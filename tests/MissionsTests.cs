@@ -54,12 +54,16 @@ public class MissionsTests : SceneTest
 	}
 
 	[Fact]
-	public void CompletedCurrentMissionMovesToTheNext()
+	public void CompletedCurrentMissionMovesToTheNextAndTheLastStays()
 	{
 		PlayerData.SetCurrentMission(LevelInfo.Mission.level1_2);
 		PlayerData.SetMissionState(LevelInfo.Mission.level1_2, LevelInfo.State.Complete);
 		MissionsScreen();
 		Assert.Equal(new[] { false, false, true }, levels.Select(Shown));
 		Assert.Equal(LevelInfo.Mission.level1_3, PlayerData.GetCurrentMission());
+
+		PlayerData.SetMissionState(LevelInfo.Mission.level1_3, LevelInfo.State.Complete);
+		MissionsScreen();
+		Assert.Equal(new[] { false, false, true }, levels.Select(Shown));
 	}
 }

@@ -39,6 +39,10 @@ public class LevelController : MonoBehaviour
                 onShow.next.gameObject.SetActive(true);
                 PlayerData.SetCurrentMission(onShow.next.level);
             }
+            else
+            {
+                onShow.gameObject.SetActive(true);
+            }
         }
 	}
 	
