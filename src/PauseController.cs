@@ -25,7 +25,7 @@ public class PauseController : MonoBehaviour
 		{
 			if (!IsGamePaused()) {
 				PauseGame();
-			} else {
+			} else if (pausePanel.gameObject.activeSelf) {
 				UnPauseGame();
 			}
 		}

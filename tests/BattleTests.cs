@@ -488,6 +488,9 @@ public class BattleTests : SceneTest
 		PlayerLoop.Frame();
 		Assert.True(Shown(lose));
 		Assert.Equal(0, Time.timeScale);
+		Press(KeyCode.Escape);
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(Shown(shooting));
 		var restart = Add<RestartBtn>();
 		restart.pauseController = pause;
 		Click(restart);
