@@ -269,7 +269,6 @@ public class BattleTests : SceneTest
 	public void RocketsRainFromTheSilosAndFlamesBurnAroundTheGun()
 	{
 		gun = Gun();
-		gun.transform.position = new Vector3(1, 1, 0);
 		var rockets = Wired<AOERocketsSkill>();
 		rockets.gun = gun;
 		rockets.siloAnimators = new[] { Add<Animator>() };
@@ -291,7 +290,9 @@ public class BattleTests : SceneTest
 		Assert.Equal(3, rocketShots.Length);
 		Assert.All(rocketShots, b => Assert.InRange(Vector3.Distance(b.transform.position, new Vector3(10, 1, 10)), 0, 5.1f));
 		Assert.All(rocketShots, b => Assert.Equal(30, b.damage));
-		Assert.Equal(2, Object.FindObjectsOfType<FlameEffect>().Length);
+		var effects = Object.FindObjectsOfType<FlameEffect>();
+		Assert.Equal(2, effects.Length);
+		Assert.All(effects, e => Assert.InRange(Vector3.Distance(e.transform.position, gun.transform.position), 0.99f, 1.01f));
 		Run(1);
 		Assert.Empty(Object.FindObjectsOfType<FlameEffect>());
 	}

@@ -76,8 +76,8 @@ public class FlamethrowerSkill : Skill {
 		Vector3 gunPos = gun.transform.position;
 		float rot = (float)360 / sideCount;
 		rot *= UnityEngine.Random.Range(0, sideCount);
-		Vector3 target = Quaternion.AngleAxis(rot, Vector3.up) * gunPos;
-		target *= correctingTarget;
+		Vector3 target = Quaternion.AngleAxis(rot, Vector3.up) * Vector3.forward;
+		target = gunPos + target * correctingTarget;
 		target.y = gunPos.y;
 
 		var bullet = (Bullet)Instantiate(this.bullet, gunPos, this.bullet.transform.rotation);
