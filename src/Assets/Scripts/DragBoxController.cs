@@ -59,7 +59,7 @@ public class DragBoxController : MonoBehaviour {
         {
             if (!hit.collider.gameObject.Equals(gameObject))
             {
-                hit.collider.gameObject.SendMessage("OnClick");
+                hit.collider.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
             }
         }
     }

@@ -69,7 +69,7 @@ public class AOERocketsSkill : Skill {
 			if(siloAnimator != null) {
 				siloAnimator.Play("Fire");
 			}
-			siloPos = siloAnimator.transform.position;
+			siloPos = siloAnimator != null ? siloAnimator.transform.position : gun.transform.position;
 		}
 		var point = UnityEngine.Random.insideUnitCircle;
 		var target = new Vector3(siloPos.x + radius * point.x, siloPos.y, siloPos.z + radius * point.y);

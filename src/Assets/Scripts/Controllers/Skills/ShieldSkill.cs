@@ -55,6 +55,7 @@ public class ShieldSkill : Skill {
 		base.OnUse ();
 		gun.shield = shield;
 		effect.SetActive(true);
+		currectTime = 0;
 	}
 
 	#endregion
