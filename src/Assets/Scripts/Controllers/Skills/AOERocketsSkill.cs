@@ -68,8 +68,10 @@ public class AOERocketsSkill : Skill {
 			var siloAnimator = siloAnimators[UnityEngine.Random.Range(0, siloAnimators.Length)];
 			if(siloAnimator != null) {
 				siloAnimator.Play("Fire");
+				siloPos = siloAnimator.transform.position;
+			} else {
+				siloPos = gun.transform.position;
 			}
-			siloPos = siloAnimator != null ? siloAnimator.transform.position : gun.transform.position;
 		}
 		var point = UnityEngine.Random.insideUnitCircle;
 		var target = new Vector3(siloPos.x + radius * point.x, siloPos.y, siloPos.z + radius * point.y);
