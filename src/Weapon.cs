@@ -100,11 +100,11 @@ public class Weapon : MonoBehaviour
 
 	private void ApplyLeveling(Bullet bullet, StoneItem.Type stoneType, float generatorEnergy)
 	{
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if (koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
 		maxAmmo = (int)(bullet.maxAmmo * (koeff + stoneKoeff));
 		damage = bullet.damage * (koeff + stoneKoeff);
 		reloadTime = bullet.activeReloadTime / (koeff + stoneKoeff);

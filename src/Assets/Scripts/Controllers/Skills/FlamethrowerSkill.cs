@@ -93,15 +93,15 @@ public class FlamethrowerSkill : Skill {
 	}
 
 	private void ApplyLeveling(Bullet bullet, StoneItem.Type stoneType, float generatorEnergy) {
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if(koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
 
-		maxAmmo = (int)((float)bullet.maxAmmo * (koeff + stoneKoeff));
-		damage = (float)bullet.damage * (koeff + stoneKoeff);
-		reloadTime = (float)bullet.activeReloadTime / (koeff + stoneKoeff);
+		maxAmmo = (int)(bullet.maxAmmo * (koeff + stoneKoeff));
+		damage = bullet.damage * (koeff + stoneKoeff);
+		reloadTime = bullet.activeReloadTime / (koeff + stoneKoeff);
 		cost = bullet.cost;
 	}
 }

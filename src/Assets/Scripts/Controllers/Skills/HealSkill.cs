@@ -59,13 +59,13 @@ public class HealSkill : Skill {
 	#endregion
 
 	private void ApplyLeveling(HealLeveling leveling, StoneItem.Type stoneType, float generatorEnergy) {
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if(koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
-		hp = (float)leveling.hp * (koeff + stoneKoeff);
-		reloadTime = (float)leveling.reloadTime / (koeff + stoneKoeff);
-		cost = (float)leveling.cost;
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
+		hp = leveling.hp * (koeff + stoneKoeff);
+		reloadTime = leveling.reloadTime / (koeff + stoneKoeff);
+		cost = leveling.cost;
 	}
 }

@@ -65,12 +65,12 @@ public class ReloadSkill : Skill {
 	#endregion
 
 	private void ApplyLeveling(ReloadLeveling leveling, StoneItem.Type stoneType, float generatorEnergy) {
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if(koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
-		reloadTime = (float)leveling.reloadTime / (koeff + stoneKoeff);
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
+		reloadTime = leveling.reloadTime / (koeff + stoneKoeff);
 		cost = leveling.cost;
 	}
 }

@@ -61,14 +61,14 @@ public class ShieldSkill : Skill {
 	#endregion
 
 	private void ApplyLeveling(ShieldLeveling leveling, StoneItem.Type stoneType, float generatorEnergy) {
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if(koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
-		time = (float)leveling.time * (koeff + stoneKoeff);
-		shield = (float)leveling.shield * (koeff + stoneKoeff);
-		reloadTime = (float)leveling.reloadTime / (koeff + stoneKoeff);
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
+		time = leveling.time * (koeff + stoneKoeff);
+		shield = leveling.shield * (koeff + stoneKoeff);
+		reloadTime = leveling.reloadTime / (koeff + stoneKoeff);
 		cost = leveling.cost;
 	}
 }

@@ -94,14 +94,14 @@ public class SlowDownSkill : Skill {
 	#endregion
 
 	private void ApplyLeveling(SlowDownLeveling leveling, StoneItem.Type stoneType, float generatorEnergy) {
-		float koeff = (float)generatorEnergy / 100;
+		float koeff = generatorEnergy / 100;
 		if(koeff < 1) {
 			koeff = 1;
 		}
-		float stoneKoeff = (float)StoneItem.StoneBonus(stoneType) / 100;
-		time = (float)leveling.time * (koeff + stoneKoeff);
-		speedRate = (float)leveling.speedRate / (koeff + stoneKoeff);
-		reloadTime = (float)leveling.reloadTime / (koeff + stoneKoeff);
-		cost = (float)leveling.cost;
+		float stoneKoeff = StoneItem.StoneBonus(stoneType) / 100;
+		time = leveling.time * (koeff + stoneKoeff);
+		speedRate = leveling.speedRate / (koeff + stoneKoeff);
+		reloadTime = leveling.reloadTime / (koeff + stoneKoeff);
+		cost = leveling.cost;
 	}
 }
