@@ -27,7 +27,7 @@ public class GameBGMusic : MonoBehaviour
 
 	void Play()
 	{
-		AudioSource source = NGUITools.PlaySound (clip, volume, pitch);
+		NGUITools.PlaySound (clip, volume, pitch);
 		Invoke ("Play", clip.length);
 	}
 }

@@ -32,7 +32,7 @@ public class MenuBGMusic : MonoBehaviour
 	}
 	void Play()
     {
-        var audioSource = NGUITools.PlaySound(audioClip, volume, pitch);
+        NGUITools.PlaySound(audioClip, volume, pitch);
         if (loop)
         {
             Invoke("Play", audioClip.length);

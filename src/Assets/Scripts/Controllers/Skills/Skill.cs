@@ -39,7 +39,7 @@ public class Skill : MonoBehaviour {
 		inReload = true;
 		OnUse ();
 		if(clip != null) {
-			var audio = NGUITools.PlaySound(clip, volume, pitch);
+			NGUITools.PlaySound(clip, volume, pitch);
 		}
 	}
 
