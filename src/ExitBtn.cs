@@ -20,8 +20,8 @@ public class ExitBtn : MonoBehaviour
 	void OnClick()
 	{
 		pauseController.UnPauseGame ();
-		PlayerData.backToShow = true;
-		Debug.Log (PlayerData.backToShow);
+		PlayerData.backToShop = true;
+		Debug.Log (PlayerData.backToShop);
 		Application.LoadLevel ("Loading");
 	}
 }

@@ -502,7 +502,7 @@ public class BattleTests : SceneTest
 		exit.pauseController = pause;
 		Click(exit);
 		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.True(PlayerData.backToShow);
+		Assert.True(PlayerData.backToShop);
 	}
 
 	[Fact]

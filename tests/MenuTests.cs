@@ -170,12 +170,12 @@ public class MenuTests : SceneTest
 		Run(0.2f);
 		Assert.Equal("level2_3", Application.loadedLevelName);
 
-		PlayerData.backToShow = true;
+		PlayerData.backToShop = true;
 		loading = Wired<LoadingController>();
 		loading.helps = new[] { "hint" };
 		Run(1.1f);
 		Assert.Equal("Shop", Application.loadedLevelName);
-		Assert.False(PlayerData.backToShow);
+		Assert.False(PlayerData.backToShop);
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ public abstract class SceneTest : IDisposable
 	protected SceneTest()
 	{
 		PlayerLoop.Boot(prefs);
-		PlayerData.backToShow = false;
+		PlayerData.backToShop = false;
 		PlayerData.InitializeMissionCounters();
 	}
 

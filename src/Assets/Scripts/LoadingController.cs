@@ -15,10 +15,10 @@ public class LoadingController : MonoBehaviour
         }
         help.text = helps[UnityEngine.Random.Range(0, helps.Length)];
         yield return new WaitForSeconds(1);
-        if (PlayerData.backToShow)
+        if (PlayerData.backToShop)
         {
-            Debug.Log(PlayerData.backToShow);
-            PlayerData.backToShow = false;
+            Debug.Log(PlayerData.backToShop);
+            PlayerData.backToShop = false;
             Application.LoadLevel("Shop");
         }
         else

@@ -3,7 +3,7 @@ using System;
 
 public class PlayerData
 {
-    public static bool backToShow = false;
+    public static bool backToShop = false;
 
     public static float GetCoins()
     {
