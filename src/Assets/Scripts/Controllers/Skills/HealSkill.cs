@@ -7,7 +7,7 @@ public class HealSkill : Skill {
 	public GameObject effect;
 	public float effectShowTime = 3;
 
-	private float currectTime;
+	private float currentTime;
 	private HealLeveling leveling;
 	private float hp;
 
@@ -42,10 +42,10 @@ public class HealSkill : Skill {
 	protected override void OnUpdate () {
 		base.OnUpdate ();
 		if(effect.activeSelf) {
-			currectTime += Time.deltaTime;
-			if(currectTime >= effectShowTime) {
+			currentTime += Time.deltaTime;
+			if(currentTime >= effectShowTime) {
 				effect.SetActive(false);
-				currectTime = 0;
+				currentTime = 0;
 			}
 		}
 	}

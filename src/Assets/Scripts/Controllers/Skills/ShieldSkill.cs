@@ -7,7 +7,7 @@ public class ShieldSkill : Skill {
 	public GameObject effect;
 
 	private float time = 10;
-	private float currectTime;
+	private float currentTime;
 	private ShieldLeveling leveling;
 	private float shield;
 
@@ -42,11 +42,11 @@ public class ShieldSkill : Skill {
 	protected override void OnUpdate () {
 		base.OnUpdate ();
 		if(effect.activeSelf) {
-			currectTime += Time.deltaTime;
-			if(currectTime >= time || gun.shield <= 0) {
+			currentTime += Time.deltaTime;
+			if(currentTime >= time || gun.shield <= 0) {
 				gun.shield = 0;
 				effect.SetActive(false);
-				currectTime = 0;
+				currentTime = 0;
 			}
 		}
 	}
@@ -55,7 +55,7 @@ public class ShieldSkill : Skill {
 		base.OnUse ();
 		gun.shield = shield;
 		effect.SetActive(true);
-		currectTime = 0;
+		currentTime = 0;
 	}
 
 	#endregion

@@ -11,7 +11,7 @@ public class SlowDownSkill : Skill {
 	public GameObject[] effects = new GameObject[0];
 
 	private float time = 10;
-	private float currectTime;
+	private float currentTime;
 	private bool inUse;
 	private SlowDownLeveling leveling;
 	private ZombieSpeed[] curZombies = new ZombieSpeed[0];
@@ -50,9 +50,9 @@ public class SlowDownSkill : Skill {
 	protected override void OnUpdate () {
 		base.OnUpdate ();
 		if(inUse) {
-			currectTime += Time.deltaTime;
-			if(currectTime >= time) {
-				currectTime = 0;
+			currentTime += Time.deltaTime;
+			if(currentTime >= time) {
+				currentTime = 0;
 				inUse = false;
 				foreach(var s in curZombies) {
 					if(s.owner != null) {
@@ -70,7 +70,7 @@ public class SlowDownSkill : Skill {
 	protected override void OnUse () {
 		base.OnUse ();
 		inUse = true;
-		currectTime = 0;
+		currentTime = 0;
 		foreach(var s in curZombies) {
 			if(s.owner != null) {
 				s.owner.speed = s.oldSpeed;
